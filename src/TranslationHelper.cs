@@ -64,11 +64,11 @@ namespace IXVEVO.Vision.Utils.MgrTran
         /// <param name="path">Project path; should point to Resources folder location</param>
         public TranslationHelper(string path, string test, string resource = @"Resources.TRStrings")
         {
-            // The other paths are built by appending "\..\" to this value, so both content files
+            // The other paths are built by appending "/../" to this value, so both content files
             // sit in the parent of the given folder and the value must not end in a separator.
             projectPath = path;
-            newContentFile = projectPath+ @"\..\TRStrings.resx";
-            fullContentFile = projectPath+ @"\..\FullContent.resx";
+            newContentFile = projectPath+ @"/../TRStrings.resx";
+            fullContentFile = projectPath+ @"/../FullContent.resx";
             testName = test;
             // Only the last path segment is kept, so "Resources.TRStrings" stays whole because
             // Path.GetFileName splits on separators and not on dots.
@@ -87,8 +87,8 @@ namespace IXVEVO.Vision.Utils.MgrTran
             //new content
             EmptyResourceXMLFile(path + "Resources.TRStrings.resx");
             // The first file name is appended to path with no separator and the second with a
-            // backslash, so path must be given in the form that suits both.
-            EmptyResourceXMLFile(path + @"\FullContent.resx");
+            // slash, so path must be given in the form that suits both.
+            EmptyResourceXMLFile(path + @"/FullContent.resx");
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace IXVEVO.Vision.Utils.MgrTran
                 {
                     // Created once and reused for every later IsNewContent call; the base name has
                     // to match the embedded resource name for lookups to find anything.
-                    ResourceMrg = new ResourceManager("Resources.TRStrings", Assembly.GetExecutingAssembly());
+                    ResourceMrg = new ResourceManager("IXVEVO.Vision.Utils.MgrTran.Resources.TRStrings", Assembly.GetExecutingAssembly());
                 }
                 // A value counts as new when the invariant-culture set has no entry keyed by that
                 // value, which means the English text itself serves as the lookup key.
@@ -200,13 +200,13 @@ namespace IXVEVO.Vision.Utils.MgrTran
             string rslt = "";
 
             //Resource reader
-            ResourceManager rscMan = new ResourceManager("Resources.TRStrings", Assembly.GetExecutingAssembly());
+            ResourceManager rscMan = new ResourceManager("IXVEVO.Vision.Utils.MgrTran.Resources.TRStrings", Assembly.GetExecutingAssembly());
             foreach (CultureInfo ci in CultureInfo.GetCultures(CultureTypes.AllCultures))
             {
                 // An empty name is skipped, which leaves out the invariant culture; en-US is also
                 // left out of the translation targets.
                 if (ci.ToString().Length > 0 && 
-                        ci != CultureInfo.CreateSpecificCulture("en-US"))
+                        !ci.Equals(CultureInfo.CreateSpecificCulture("en-US")))
                 {
                     try
                     {
@@ -245,7 +245,7 @@ namespace IXVEVO.Vision.Utils.MgrTran
             resourceName = "TRStrings.en.resx";
             // The reverse lookup maps English text to its key; AddLocalizedString indexes into it
             // by value and throws KeyNotFoundException for text that is not in this file.
-            PopulateReverseLookupFromXML(projectPath + @"\Resources\" + resourceName, reverseLookup);
+            PopulateReverseLookupFromXML(projectPath + @"/Resources/" + resourceName, reverseLookup);
 
             //New content
             ImportContent(newContentFile);
@@ -258,7 +258,7 @@ namespace IXVEVO.Vision.Utils.MgrTran
                 // fills it again, so entries from earlier runs are dropped.
                 resourceName = "TRStrings." + ci.ToString() + ".resx";
 
-                string localResource = projectPath + @"\Resources\" + resourceName;
+                string localResource = projectPath + @"/Resources/" + resourceName;
 
                 //Initialize culture resource
                 EmptyResourceXMLFile(localResource);
@@ -283,13 +283,13 @@ namespace IXVEVO.Vision.Utils.MgrTran
                 //File that should contain the new resource
                 string microContentFile = testName + "," + ci.ToString() + "," + reverseLookup[value] + "," + value;
 
-                string localResource = projectPath + @"\Resources\" + resourceName;
+                string localResource = projectPath + @"/Resources/" + resourceName;
 
                 try
                 {
                     // GetResourceSet can return null and GetString can return null; either one, or
                     // a missing reverse lookup, lands in the catch and is reported as missing.
-                    string localValue = new ResourceManager("Resources.TRStrings", Assembly.GetExecutingAssembly()).GetResourceSet(ci, true, false).GetString(value);
+                    string localValue = new ResourceManager("IXVEVO.Vision.Utils.MgrTran.Resources.TRStrings", Assembly.GetExecutingAssembly()).GetResourceSet(ci, true, false).GetString(value);
                     if (localValue.Length != 0)
                     {
                         AddToXML(localResource, reverseLookup[value], localValue);

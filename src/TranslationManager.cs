@@ -151,8 +151,8 @@ namespace IXVEVO.Vision.Utils.MgrTran
                 }
                 else
                 {
-                    // The file is overwritten with an empty string, which is not a valid resx, so
-                    // a later XmlDocument.Load on it throws and AddToXML logs the failure.
+                    // The file is overwritten with the empty resx template.
+                    resxData = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream(TranslationData.emptyResource)).ReadToEnd();
                     File.WriteAllText(path, resxData);
                 }
 
