@@ -128,6 +128,7 @@ namespace IXVEVO.Vision.Utils.MgrTran
           { "zh-HK", "zh-TW" },
           { "chinese(simplified", "zh-CN"},
           { "zh-Hans-HK", "zh-TW" },
+          { "zh-Hant-HK", "zh-TW" },
           { "zh-MO", "zh-TW" },
           { "zh-SG", "zh-CN"},
           { "zh-CHS", "zh-CN" },

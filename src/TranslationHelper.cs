@@ -213,7 +213,7 @@ namespace IXVEVO.Vision.Utils.MgrTran
                         //check if there is resource xml for culture
                         if (rscMan.GetResourceSet(ci, true, false) != null)
                         {
-                            rslt = "CULTURE: " + ci.NativeName + " : " + ci.EnglishName + " : " + ci.Name;
+                            logger.Dbg3(800000 + RtnCMgrTrans.Code, "CULTURE: " + ci.NativeName + " : " + ci.EnglishName + " : " + ci.Name);
                             supportedCultures.Add(ci);
                         }
                     }
@@ -224,8 +224,7 @@ namespace IXVEVO.Vision.Utils.MgrTran
                 }
             }
 
-            // rslt holds only the last message, so after a normal run the final supported culture
-            // is logged at error level as well.
+            // rslt holds only the last error message; found cultures are logged at debug level.
             if(rslt.Length>0)
             {
                 ResultItem = logger.Error(900000, rslt);
@@ -243,8 +242,8 @@ namespace IXVEVO.Vision.Utils.MgrTran
 
             //Preload reverse lookup table from the en.resx XML file localized resource
             resourceName = "TRStrings.en.resx";
-            // The reverse lookup maps English text to its key; AddLocalizedString indexes into it
-            // by value and throws KeyNotFoundException for text that is not in this file.
+            // The reverse lookup maps English text to its key; AddLocalizedString reports text
+            // that is not in this file as missing, under the caller's key.
             PopulateReverseLookupFromXML(projectPath + @"/Resources/" + resourceName, reverseLookup);
 
             //New content
@@ -281,7 +280,7 @@ namespace IXVEVO.Vision.Utils.MgrTran
                 resourceName = "TRStrings." + ci.ToString() + ".resx";
 
                 //File that should contain the new resource
-                string microContentFile = testName + "," + ci.ToString() + "," + reverseLookup[value] + "," + value;
+                string microContentFile = testName + "," + ci.ToString() + "," + reverseLookup.GetValueOrDefault(value, key) + "," + value;
 
                 string localResource = projectPath + @"/Resources/" + resourceName;
 
@@ -321,9 +320,8 @@ namespace IXVEVO.Vision.Utils.MgrTran
             doc.Load(resourcePath);
             foreach (XmlNode yolo in doc.SelectNodes("root/data"))
             {
-                // InnerText of a data node is the text of its value, so a node is skipped when a
-                // value already equals the given key, not when a name does.
-                if (yolo.InnerText.Equals(key))
+                // A node is skipped when a data entry of that name already exists.
+                if (key.Equals(yolo.Attributes["name"]?.Value))
                 {
                     return;
                 }

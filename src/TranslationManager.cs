@@ -112,13 +112,13 @@ namespace IXVEVO.Vision.Utils.MgrTran
                 // A null or blank lang falls back to the current UI culture.
                 if (lang == null || lang.Trim().Length == 0)
                 {
-                    // tryParents is false, so a culture that has no satellite of its own gives a
-                    // null set, and the loop then throws into the catch, leaving the result empty.
-                    resourceSet = manager.GetResourceSet(CultureInfo.CurrentUICulture, true, false);
+                    // tryParents is true, so a culture that has no satellite of its own gives the
+                    // set of its nearest parent, down to the neutral (English) resources.
+                    resourceSet = manager.GetResourceSet(CultureInfo.CurrentUICulture, true, true);
                 }
                 else
                 {
-                    resourceSet = manager.GetResourceSet(CultureInfo.CreateSpecificCulture(lang), true, false);
+                    resourceSet = manager.GetResourceSet(CultureInfo.CreateSpecificCulture(lang), true, true);
                 }
 
 
@@ -192,9 +192,9 @@ namespace IXVEVO.Vision.Utils.MgrTran
                 doc.Load(resourcePath);
                 foreach (XmlNode node in doc.SelectNodes("root/data"))
                 {
-                    // This matches against value text, in the same way as
+                    // This matches against the name attribute, in the same way as
                     // TranslationHelper.AddToXML.
-                    if (node.InnerText.Equals(key))
+                    if (key.Equals(node.Attributes["name"]?.Value))
                     {
                         return;
                     }

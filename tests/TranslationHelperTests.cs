@@ -29,6 +29,7 @@ namespace IXVEVO.Vision.Utils.MgrTran.Tests
             string folder = Path.Combine(root.FullName, "proj");
             string english = WriteEnglish(folder,
                 "<data name=\"Sol_Disc\"><value>Solution: Discovery-ALL</value></data>" +
+                "<data name=\"Sol_Disc2\"><value>Solution: Discovery-ALL</value></data>" +
                 "<data name=\"Sol_Dis\"><value>Solution: Display Troubleshooting</value></data>" +
                 "<data name=\"Greet\"><value>Hello there</value></data>");
             TextWriter console = Console.Out;
@@ -44,6 +45,8 @@ namespace IXVEVO.Vision.Utils.MgrTran.Tests
                     helper.Translate(entry.Key, entry.Value);
                 }
                 helper.ExportNewContent();
+                // Known text that the folder's English file lacks is reported as missing.
+                Assert.False(helper.Translate("Adv", "Solution: Advisory c07636296"));
             }
             finally
             {
@@ -53,6 +56,7 @@ namespace IXVEVO.Vision.Utils.MgrTran.Tests
             var german = Values(Path.Combine(folder, "Resources", "TRStrings.de-DE.resx"));
             Assert.Equal(new Dictionary<string, string> { { "Sol_Disc", "Lösung: Erkennung-ALLE" } }, german);
             Assert.Contains("test,de-DE,Sol_Dis,Solution: Display Troubleshooting", output.ToString().Split(Environment.NewLine));
+            Assert.Contains("test,de-DE,Adv,Solution: Advisory c07636296", output.ToString().Split(Environment.NewLine));
             Assert.Equal(new[] { "Hello there" }, Values(Path.Combine(root.FullName, "TRStrings.resx")).Values);
             Assert.Equal(new[] { "Solution: Discovery-ALL", "Solution: Display Troubleshooting", "Hello there" },
                 Values(Path.Combine(root.FullName, "FullContent.resx")).Values);

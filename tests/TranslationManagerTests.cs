@@ -44,8 +44,11 @@ namespace IXVEVO.Vision.Utils.MgrTran.Tests
             Assert.DoesNotContain("Solution: Display Troubleshooting", german.Keys);
             Assert.Equal(146, TranslationManager.GetLocalizedContent("en").Count);
 
+            // Chinese has no satellite and falls back to the neutral English resources.
+            Assert.Equal(146, TranslationManager.GetLocalizedContent("zh").Count);
+
             var before = TranslationManager.ResultItem;
-            Assert.Empty(TranslationManager.GetLocalizedContent("fr"));
+            Assert.Empty(TranslationManager.GetLocalizedContent("not a culture"));
             Assert.NotSame(before, TranslationManager.ResultItem);
         }
 
@@ -76,8 +79,9 @@ namespace IXVEVO.Vision.Utils.MgrTran.Tests
 
                 TranslationManager.AddToXML(path, "Greet", "Hello there");
                 TranslationManager.AddToXML(path, "Bye", "Goodbye");
-                TranslationManager.AddToXML(path, "Hello there", "Hello there");
-                Assert.Equal(new[] { "Hello there", "Goodbye" }, XElement.Load(path).Elements("data").Select(d => d.Element("value").Value));
+                TranslationManager.AddToXML(path, "Greet", "Hi");
+                TranslationManager.AddToXML(path, "Goodbye", "Farewell");
+                Assert.Equal(new[] { "Hello there", "Goodbye", "Farewell" }, XElement.Load(path).Elements("data").Select(d => d.Element("value").Value));
             }
             finally
             {
