@@ -22,7 +22,7 @@ namespace IXVEVO.Vision.Utils.MgrTran
         /// <summary>
         /// Rsource manager in NEW resource file (TRStrings.resx)
         /// </summary>
-        private ResourceManager ResourceMrg = null;
+        private ResourceManager ResourceMgr = null;
 
         /// <summary>Culture suported</summary>
         List<CultureInfo> supportedCultures = null;
@@ -59,7 +59,7 @@ namespace IXVEVO.Vision.Utils.MgrTran
 
         #region Constructor
         /// <summary>
-        /// GlobalizationHelper constructor
+        /// TranslationHelper constructor
         /// </summary>
         /// <param name="path">Project path; should point to Resources folder location</param>
         public TranslationHelper(string path, string test, string resource = @"Resources.TRStrings")
@@ -104,15 +104,15 @@ namespace IXVEVO.Vision.Utils.MgrTran
 
             try
             {
-                if(ResourceMrg == null)
+                if(ResourceMgr == null)
                 {
                     // Created once and reused for every later IsNewContent call; the base name has
                     // to match the embedded resource name for lookups to find anything.
-                    ResourceMrg = new ResourceManager("IXVEVO.Vision.Utils.MgrTran.Resources.TRStrings", Assembly.GetExecutingAssembly());
+                    ResourceMgr = new ResourceManager("IXVEVO.Vision.Utils.MgrTran.Resources.TRStrings", Assembly.GetExecutingAssembly());
                 }
                 // A value counts as new when the invariant-culture set has no entry keyed by that
                 // value, which means the English text itself serves as the lookup key.
-                if (ResourceMrg.GetResourceSet(CultureInfo.CreateSpecificCulture(""), true, false).GetString(value) == null)
+                if (ResourceMgr.GetResourceSet(CultureInfo.CreateSpecificCulture(""), true, false).GetString(value) == null)
                 {
                     result = true;
                 }
@@ -318,10 +318,10 @@ namespace IXVEVO.Vision.Utils.MgrTran
 
             XmlDocument doc = new XmlDocument();
             doc.Load(resourcePath);
-            foreach (XmlNode yolo in doc.SelectNodes("root/data"))
+            foreach (XmlNode node in doc.SelectNodes("root/data"))
             {
                 // A node is skipped when a data entry of that name already exists.
-                if (key.Equals(yolo.Attributes["name"]?.Value))
+                if (key.Equals(node.Attributes["name"]?.Value))
                 {
                     return;
                 }

@@ -142,12 +142,12 @@ namespace IXVEVO.Vision.Utils.MgrTran
         public static void EmptyResourceXMLFile(string path)
         {
             string resxData = "";
-            string rsult = "";
+            string result = "";
             try
             {
                 if (!File.Exists(path))
                 {
-                    rsult = "The resource file " + path + " doesn't exist";
+                    result = "The resource file " + path + " doesn't exist";
                 }
                 else
                 {
@@ -159,12 +159,12 @@ namespace IXVEVO.Vision.Utils.MgrTran
             }
             catch (Exception ex)
             {
-                rsult = "Couldn't empty resource file " + path + " due to " + ex.Message;
+                result = "Couldn't empty resource file " + path + " due to " + ex.Message;
             }
 
-            if (rsult.Length > 0)
+            if (result.Length > 0)
             {
-                ResultItem = logger.Error(900000, rsult);
+                ResultItem = logger.Error(900000, result);
                 return;
             }
             return;
