@@ -392,8 +392,8 @@ namespace IXVEVO.Vision.Utils.MgrTran
             var rdr = from el in XElement.Load(XmlFile).Elements("data") select el;
             foreach (XElement elem in rdr)
             {
-                string name = elem.Attribute("name").Value.ToString();
-                string value = elem.Element("value").Value.ToString();
+                string name = elem.Attribute("name").Value;
+                string value = elem.Element("value").Value;
                 // Duplicates are found by ignoring case, so "Save" and "save" map to the first key
                 // and the second is only printed.
                 if (usedValues.ContainsKey(value.ToLower()))
@@ -474,8 +474,8 @@ namespace IXVEVO.Vision.Utils.MgrTran
             var rdr = from el in XElement.Load(path).Elements("data") select el;
             foreach (XElement elem in rdr)
             {
-                string name = elem.Attribute("name").Value.ToString();
-                string value = elem.Element("value").Value.ToString();
+                string name = elem.Attribute("name").Value;
+                string value = elem.Element("value").Value;
                 cResult.Add(name, value);
             }
 
@@ -499,10 +499,10 @@ namespace IXVEVO.Vision.Utils.MgrTran
             var rdr = from el in XElement.Load(contentFile).Elements("data") select el;
             foreach (XElement elem in rdr)
             {
-                string name = elem.Attribute("name").Value.ToString();
+                string name = elem.Attribute("name").Value;
                 // The values read here are not stored anywhere, so importing has no effect beyond
                 // the create-if-missing branch.
-                string value = elem.Element("value").Value.ToString();
+                string value = elem.Element("value").Value;
             }
         }
 

@@ -239,7 +239,7 @@ namespace IXVEVO.Vision.Utils.MgrTran
                     // through unchanged.
                     if(localContent.ContainsKey(processedValue))
                     {
-                        finalKey = localContent[keyVal.Value.ToString()].ToString();
+                        finalKey = localContent[processedValue];
                     }
                     keyValsLoc.Add(new KeyValuePair<string, string>(keyVal.Key, finalKey));
                 }
